@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+public class UnityAdsExample : MonoBehaviour {
+
+	[SerializeField]
+	bool testMode;
+	[SerializeField]
+	string androidGameId = "YOUR_ANDROID_GAME_ID";
+	[SerializeField]
+	string iosGameId = "YOUR_IOS_GAME_ID";
+
+	void Start ()
+	{
+		string gameId = null;
+		gameId = androidGameId;
+
+		// Initialize only on supported platforms, and only once per app run.
+		if (Advertisement.isSupported && !Advertisement.isInitialized)
+		{
+			Advertisement.Initialize (gameId, testMode);
+		}
+	}
+}
