@@ -72,11 +72,11 @@ public class changetexture : MonoBehaviour
 				    && multitouch.controls.activeInHierarchy) {
 					
 					if (Input.GetTouch (i).phase == TouchPhase.Began) {
-						pos1 = touch.position;
+						pos1 = Input.GetTouch (i).position;
 					}
 					if (Input.GetTouch (i).phase == TouchPhase.Ended) {
 						
-						pos2 = touch.position;
+						pos2 = Input.GetTouch (i).position;
 						tempnmxx = pos1.x - pos2.x;
 						tempnmyy = pos1.y - pos2.y;
 						print ("touchdata Ended xx" + tempnmxx + " yy " + tempnmyy);

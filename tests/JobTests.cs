@@ -188,6 +188,16 @@ public class JobTests
 		Assert.Equal("x:52.94, y:266.67 | x:158.82, y:266.67 | x:158.82, y:100.00 | x:158.82, y:266.67", Knob(output));
 	}
 
+	[Fact]
+	public void GearSwipeReadsItsOwnFingerWhileAnotherSteers()
+	{
+		Play("load LEVEL1");
+		Touch steering = new Touch { position = new Vector2(900, 300), phase = TouchPhase.Stationary };
+		Engine.Step(0.02f, null, new Touch { position = new Vector2(150, 300), phase = TouchPhase.Began }, steering);
+		Engine.Step(0.02f, null, new Touch { position = new Vector2(150, 280), phase = TouchPhase.Ended }, steering);
+		Assert.Equal("x:158.82, y:100.00", Knob(Play("show gear")));
+	}
+
 	[Theory]
 	[InlineData("swipe 200 200 190 200", false, "x:158.82, y:266.67")]
 	[InlineData("swipe 400 200 380 200", false, "x:158.82, y:266.67")]
