@@ -53,6 +53,7 @@ public class changetexture : MonoBehaviour
 		// Statics outlive scene loads, so each Start puts the knob back in the middle.
 		swipegear = false;
 		park = false;
+		isright = false;
 		isMiddle = true;
 	}
 

@@ -205,6 +205,7 @@ public class JobTests
 	[InlineData("swipe 150 280 150 300", false, "x:158.82, y:266.67")]
 	[InlineData("swipe 200 200 180 200|swipe 150 300 150 280", false, "x:52.94, y:266.67")]
 	[InlineData("swipe 150 300 150 280|swipe 200 200 180 200", false, "x:158.82, y:100.00")]
+	[InlineData("swipe 200 200 180 200|load LEVEL1|swipe 150 300 150 280|swipe 180 200 200 200", false, "x:158.82, y:100.00")]
 	public void GearIgnoresShortOffOrHiddenSwipesAndMovesOnlyFromItsSlot(string swipes, bool hidden, string knob)
 	{
 		Play("load LEVEL1");
