@@ -39,17 +39,17 @@ mee=this;
 		// level 3, bus 4 after level 5 and bus 5 after level 7. Busesunlocked "true" opens all
 		// three. Update and checkBikesLockStatus test these conditions again rather than reading
 		// the stored flags.
-		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 3 || PlayerPrefs.GetString(global::gameEnum.Busesunlocked) == "true")
+		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 3 || PlayerPrefs.GetString(gameEnum.Busesunlocked) == "true")
 		{
-			PlayerPrefs.SetString(global::gameEnum.Bus3unlocked, "true");
+			PlayerPrefs.SetString(gameEnum.Bus3unlocked, "true");
 		}
-		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 5 || PlayerPrefs.GetString(global::gameEnum.Busesunlocked) == "true")
+		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 5 || PlayerPrefs.GetString(gameEnum.Busesunlocked) == "true")
 		{
-			PlayerPrefs.SetString(global::gameEnum.Bus4unlocked, "true");
+			PlayerPrefs.SetString(gameEnum.Bus4unlocked, "true");
 		}
-		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 7 || PlayerPrefs.GetString(global::gameEnum.Busesunlocked) == "true")
+		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 7 || PlayerPrefs.GetString(gameEnum.Busesunlocked) == "true")
 		{
-			PlayerPrefs.SetString(global::gameEnum.Bus5unlocked, "true");
+			PlayerPrefs.SetString(gameEnum.Bus5unlocked, "true");
 		}
 		// shareimg must be assigned; sharetxt may be left empty and is then skipped.
 		if(PlayerPrefs.GetString(gameEnum.Bus2unlocked)=="true")
@@ -104,7 +104,7 @@ if(sharetxt)
 				}
 				if(hit.transform.name == "bus3" )
 				{
-					if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 3 || PlayerPrefs.GetString(global::gameEnum.Busesunlocked) == "true")
+					if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 3 || PlayerPrefs.GetString(gameEnum.Busesunlocked) == "true")
 					{
 					selectedbike = "Bus3";
 					goToOtherLevel();
@@ -112,7 +112,7 @@ if(sharetxt)
 				}
 				if(hit.transform.name == "bus4" )
 				{
-					if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 5 || PlayerPrefs.GetString(global::gameEnum.Busesunlocked) == "true")
+					if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 5 || PlayerPrefs.GetString(gameEnum.Busesunlocked) == "true")
 					{
 					selectedbike = "Bus4";
 					goToOtherLevel();
@@ -120,7 +120,7 @@ if(sharetxt)
 				}
 				if(hit.transform.name == "bus5" )
 				{
-					if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 7 || PlayerPrefs.GetString(global::gameEnum.Busesunlocked) == "true")
+					if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 7 || PlayerPrefs.GetString(gameEnum.Busesunlocked) == "true")
 					{
 					selectedbike = "Bus5";
 					goToOtherLevel();
@@ -154,19 +154,19 @@ if(sharetxt)
 	public void checkBikesLockStatus()
 	{
 		
-		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 3 ||  PlayerPrefs.GetString(global::gameEnum.Busesunlocked) == "true")
+		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 3 ||  PlayerPrefs.GetString(gameEnum.Busesunlocked) == "true")
 		{
 			lock3.gameObject.SetActive(false);
 			truck3txt.gameObject.SetActive(false);
 		}
 		
-		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 5 || PlayerPrefs.GetString(global::gameEnum.Busesunlocked) == "true")
+		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 5 || PlayerPrefs.GetString(gameEnum.Busesunlocked) == "true")
 		{
 			lock4.gameObject.SetActive(false);
 			truck4txt.gameObject.SetActive(false);
 		}
 		
-		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 7 || PlayerPrefs.GetString(global::gameEnum.Busesunlocked) == "true")
+		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) > 7 || PlayerPrefs.GetString(gameEnum.Busesunlocked) == "true")
 		{
 			lock5.gameObject.SetActive(false);
 			truck5txt.gameObject.SetActive(false);
