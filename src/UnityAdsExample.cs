@@ -12,13 +12,10 @@ public class UnityAdsExample : MonoBehaviour {
 
 	void Start ()
 	{
-		string gameId = null;
-		gameId = androidGameId;
-
 		// Initialize only on supported platforms, and only once per app run.
 		if (Advertisement.isSupported && !Advertisement.isInitialized)
 		{
-			Advertisement.Initialize (gameId, testMode);
+			Advertisement.Initialize (androidGameId, testMode);
 		}
 	}
 }
