@@ -4,7 +4,6 @@ using Prime31;
 public class Onbtnclick : MonoBehaviour {
 
 	string btnclicked=string.Empty;
-	static System.Collections.Generic.Dictionary<string, int> am;
 	
 	void Start () 
 	{
