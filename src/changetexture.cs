@@ -19,8 +19,8 @@ public class changetexture : MonoBehaviour
 	GameObject Gearbackground;
 	Vector2 pos1 = new Vector2 (0, 0);
 	Vector2 pos2 = new Vector2 (0, 0);
-	float tempnmxx;
-	float tempnmyy;
+	float swipediffx;
+	float swipediffy;
 	static bool yesornot;
 	
 	// Use this for initialization
@@ -78,13 +78,13 @@ public class changetexture : MonoBehaviour
 					if (Input.GetTouch (i).phase == TouchPhase.Ended) {
 						
 						pos2 = Input.GetTouch (i).position;
-						tempnmxx = pos1.x - pos2.x;
-						tempnmyy = pos1.y - pos2.y;
-						print ("touchdata Ended xx" + tempnmxx + " yy " + tempnmyy);
+						swipediffx = pos1.x - pos2.x;
+						swipediffy = pos1.y - pos2.y;
+						print ("touchdata Ended xx" + swipediffx + " yy " + swipediffy);
 												
 						// A leftward swipe of more than 10 pixels, e.g. x 200 to 180 (difference
 						// 20), moves the knob from the middle to the width/6 slot.
-						if (tempnmxx > 10 && isMiddle) {
+						if (swipediffx > 10 && isMiddle) {
 							
 							gear.guiTexture.pixelInset = new Rect (Gearbackground.guiTexture.pixelInset.width / 6f, Gearbackground.guiTexture.pixelInset.height / 1.5f, 
 							                                       Screen.width / 20, Screen.width / 20);
@@ -97,7 +97,7 @@ public class changetexture : MonoBehaviour
 						
 						// A rightward swipe returns the knob to the middle, but only from the
 						// isright slot.
-						if (tempnmxx < -10 && isright) {
+						if (swipediffx < -10 && isright) {
 							gear.guiTexture.pixelInset = new Rect (Gearbackground.guiTexture.pixelInset.width / 2f, Gearbackground.guiTexture.pixelInset.height / 1.5f	, 
 							                                       Screen.width / 20, Screen.width / 20);
 							
@@ -109,7 +109,7 @@ public class changetexture : MonoBehaviour
 						// Screen y grows upward, so a positive difference is a downward swipe.
 						// From the middle it lowers the knob to height/4, keeps x, and sets
 						// swipegear.
-						if (tempnmyy > 10 && isMiddle) {
+						if (swipediffy > 10 && isMiddle) {
 							
 							gear.guiTexture.pixelInset = new Rect (gear.guiTexture.pixelInset.x, Gearbackground.guiTexture.pixelInset.height / 4f, 
 							                                       Screen.width / 20, Screen.width / 20);
@@ -122,7 +122,7 @@ public class changetexture : MonoBehaviour
 						
 						
 						// An upward swipe undoes only a previous downward move.
-						if (tempnmyy < -10 && !isMiddle && isdown) {
+						if (swipediffy < -10 && !isMiddle && isdown) {
 							
 							gear.guiTexture.pixelInset = new Rect (gear.guiTexture.pixelInset.x, Gearbackground
 							                                       .guiTexture.pixelInset.height / 1.5f, 
