@@ -2,12 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// Level picker. Level N can be tapped only when LevelsUnlocked is at least N, and level 1 is
-/// always open. selectedbike holds the scene name passed to Loading.
+/// always open. selectedlevel holds the scene name passed to Loading.
 /// </summary>
 public class Levelselection : MonoBehaviour {
 
 	
-	public static string selectedbike;
+	public static string selectedlevel;
 	public GameObject lock2;
 	public GameObject lock3;
 	public GameObject lock4;
@@ -30,7 +30,7 @@ public static bool cameFromLevelCompeter;
 void Start () {
 		
 		SelectCar.clickCount = 0;
-		checkBikesLockStatus();
+		checkLevelsLockStatus();
 		anim();
 		// GameConfigs.mee must already be set when this screen starts.
 		GameConfigs.mee.showOurAd();
@@ -58,46 +58,46 @@ private void anim(){
 			// Only hits within 1000 units count.
 			if (Physics.Raycast(ray, out hit, 1000)) {
 				if (hit.transform.name=="level1") {
-					selectedbike = "LEVEL1";
-					print( selectedbike + "got selected");
+					selectedlevel = "LEVEL1";
+					print( selectedlevel + "got selected");
 					goToOtherLevel();
 				}
 				// Each tap check uses the same threshold as the matching lock in
-				// checkBikesLockStatus, so change both together.
+				// checkLevelsLockStatus, so change both together.
 				if (hit.transform.name=="level2" && PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 2) {
-					selectedbike = "LEVEL2";
+					selectedlevel = "LEVEL2";
 					goToOtherLevel();
 				}
 				if (hit.transform.name=="level3" && PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 3) {
-					selectedbike = "LEVEL3";
+					selectedlevel = "LEVEL3";
 					goToOtherLevel();
 				}
 				if (hit.transform.name=="level4" && PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 4) {
-					selectedbike = "LEVEL4";
+					selectedlevel = "LEVEL4";
 					goToOtherLevel();
 				}
 				if (hit.transform.name=="level5" && PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 5) {
-					selectedbike = "LEVEL5";
+					selectedlevel = "LEVEL5";
 					goToOtherLevel();
 				}
 				if (hit.transform.name=="level6" && PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 6) {
-					selectedbike = "LEVEL6";
+					selectedlevel = "LEVEL6";
 					goToOtherLevel();
 				}
 				if (hit.transform.name=="level7" && PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 7) {
-					selectedbike = "LEVEL7";
+					selectedlevel = "LEVEL7";
 					goToOtherLevel();
 				}
 				if (hit.transform.name=="level8" && PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 8) {
-					selectedbike = "LEVEL8";
+					selectedlevel = "LEVEL8";
 					goToOtherLevel();
 				}
 				if (hit.transform.name=="level9" && PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 9) {
-					selectedbike = "LEVEL9";
+					selectedlevel = "LEVEL9";
 					goToOtherLevel();
 				}
 				if (hit.transform.name=="level10" && PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 10) {
-					selectedbike = "LEVEL10";
+					selectedlevel = "LEVEL10";
 					goToOtherLevel();
 				}
 			}
@@ -112,7 +112,7 @@ private void anim(){
 		}
 		else
 		{
-			Loading.levelName=selectedbike;
+			Loading.levelName=selectedlevel;
 			Application.LoadLevel("Loading");
 		}
 	}
@@ -121,7 +121,7 @@ private void anim(){
 	/// Called only from Start. Lock N is hidden when LevelsUnlocked is at least N, and no lock is
 	/// ever shown again here.
 	/// </summary>
-	public void checkBikesLockStatus()
+	public void checkLevelsLockStatus()
 	{
 		
 		if(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) >= 2)
